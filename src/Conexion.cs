@@ -258,6 +258,7 @@ namespace ElvaRio
                 {
                     sServidorCnx = "dbserver.example";
                 }
+                sServidorCnx = System.Configuration.ConfigurationManager.AppSettings[sServidorCnx] ?? sServidorCnx;
                 con.ConnectionString = "data source=" + sServidorCnx +";Integrated Security=False;database=" + sBaseDatosCnx +";uid=<user>;password=<password>";
                 con.Open();
             }
