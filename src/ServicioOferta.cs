@@ -892,6 +892,7 @@ public class ServicioOferta : System.Web.Services.WebService
                 bPartner = (SAPbobsCOM.BusinessPartners)oCompañia.GetBusinessObject(SAPbobsCOM.BoObjectTypes.oBusinessPartners);
                 switch (sTransaction_Type)
                 {
+                    case "D":
                     case "U":
                         
                         bPartner.GetByKey(sObj_Key_Value);
