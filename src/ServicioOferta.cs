@@ -200,6 +200,8 @@ public class ServicioOferta : System.Web.Services.WebService
         List<Articulo> lis = new List<Articulo>();
         while (dr.Read())
         {
+            lis.Add(new Articulo(Convert.ToString(dr["ItemCode"]), Convert.ToString(dr["ItemName"]), Convert.ToString(dr["U_STR_CODANT"]),
+                                 "", 0, 0, 0, 0, "", 0, Convert.ToString(0), "", 0));
         };
         Cn.Cerrar();
         return lis.ToArray();
@@ -1092,9 +1094,9 @@ public class ServicioOferta : System.Web.Services.WebService
                     Convert.ToString(Dr1["U_FLAG_PERCEPCION"]),
                     Convert.ToString(Dr1["U_STR_AR"]), //8
                     Convert.ToString(Dr1["GroupNum"]),//9
-                    Convert.ToString(Dr1["BillToDef"]),//10
-                    Convert.ToString(Dr1["PymntGroup"]),
-                    Convert.ToString(Dr1["PymntGroup"]),//12
+                    "",//10
+                    "",
+                    "",//12
                     Convert.ToString(Dr1["U_BPP_BPTD"])
                     ));
             }
