@@ -43,7 +43,7 @@ INSERT INTO OITM VALUES ('A0001', 'Martillo de una 16 oz', 'MT-16', 1, 2, 'Y', '
 
 CREATE TABLE OPLN (ListNum INT PRIMARY KEY, ListName NVARCHAR(32), U_SYP_LPTP INT, U_SYP_LPPR NVARCHAR(20), U_Filial NVARCHAR(1));
 INSERT INTO OPLN VALUES (1, 'Lista Lima Minorista', 100, 'LIM', 'N'), (2, 'Lista Lima Mayorista', 101, 'LIM', 'N'),
-  (3, 'Lista Arequipa', 100, 'ARQ', 'N'), (4, 'Lista Filiales', 102, 'LIM', 'Y');
+  (3, 'Lista Arequipa', 103, 'ARQ', 'N'), (4, 'Lista Filiales', 102, 'LIM', 'Y');
 
 CREATE TABLE ITM1 (ItemCode NVARCHAR(20), PriceList INT, Price NUMERIC(19,6), Currency NVARCHAR(3));
 INSERT INTO ITM1 VALUES ('A0001', 1, 35, 'SOL'), ('A0001', 2, 31.5, 'SOL'), ('A0001', 3, 36, 'SOL'), ('A0001', 4, 28, 'SOL'),
@@ -66,7 +66,7 @@ INSERT INTO OCRD VALUES
   ('C00000001', 'Clientes Varios Lima', 'C', '00000001', 100, 1, 1, 'N', 'Y', '1', NULL, 'N', 'N', 'Lima', 'Lima', 'LIM'),
   ('C00000002', 'Ferreteria El Tornillo S.A.C.', 'C', '20456789012', 101, 2, 2, 'N', 'N', '6', 'N', 'Y', 'Y', 'Almacen', 'Fiscal', 'LIM'),
   ('C00000003', 'Constructora Andina S.A.', 'C', '20567890123', 100, 3, 1, 'N', 'N', '6', 'Y', 'Y', 'N', 'Obra', 'Fiscal', 'LIM'),
-  ('C00000004', 'Clientes Varios Arequipa', 'C', '00000002', 100, 1, 3, 'N', 'Y', '1', NULL, NULL, NULL, 'Arequipa', 'Arequipa', 'ARQ'),
+  ('C00000004', 'Clientes Varios Arequipa', 'C', '00000002', 103, 1, 3, 'N', 'Y', '1', NULL, NULL, NULL, 'Arequipa', 'Arequipa', 'ARQ'),
   ('C00000005', 'Maria Quispe Huaman', 'C', '41234567', 100, 1, 1, 'N', 'Y', '1', 'N', 'N', 'N', 'Casa', 'Casa', 'LIM'),
   ('C00000006', 'Ferreteria Cerrada S.R.L.', 'C', '20678901234', 101, 2, 2, 'Y', 'Y', '6', 'N', 'N', 'N', 'Local', 'Local', 'LIM'),
   ('P00000001', 'Importadora Herramientas S.A.', 'S', '20789012345', 200, 4, 2, 'N', 'N', '6', 'N', 'N', 'N', 'Lima', 'Lima', 'LIM');
