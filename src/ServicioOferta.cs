@@ -542,6 +542,7 @@ public class ServicioOferta : System.Web.Services.WebService
                     else
                     {
                         sErrorMensaje = "El Codigo de Proceso no es Valido";
+                        bRpta = false;
                     }
                 }
 
@@ -610,7 +611,7 @@ public class ServicioOferta : System.Web.Services.WebService
                     }
                 }
 
-                if (sEstado.Equals(""))
+                if (bRpta && sEstado.Equals(""))
                 {
                     /* ESPERAR RESPUESTA */
                     Cn.iId_Log = iId_Log;
@@ -1451,6 +1452,7 @@ public class ServicioOferta : System.Web.Services.WebService
                     else
                     {
                         sErrorMensaje = "DocEntry no Valido";
+                        bRpta = false;
                     }
                 }
 
@@ -1559,6 +1561,7 @@ public class ServicioOferta : System.Web.Services.WebService
             return lista_Proceso.ToArray();
         }
 
+        [WebMethod]
         public Proceso[] ResponderAlertaACSCP ( string sEmpresa, string __Xmlcan, string sID_Dispositivo )
         {
             Conexion Cn = new Conexion(sEmpresa);
@@ -1641,6 +1644,7 @@ public class ServicioOferta : System.Web.Services.WebService
                     else
                     {
                         sErrorMensaje = "DocEntry no Valido";
+                        bRpta = false;
                     }
                 }
 
@@ -1680,7 +1684,7 @@ public class ServicioOferta : System.Web.Services.WebService
                          CmdCnx.Parameters.Add("@Operacion", SqlDbType.VarChar, 2).Value = sOperacion;
                         CmdCnx.Parameters.Add("@Obj_Key_Value", SqlDbType.NVarChar, 50).Value = sDocEntry;
                         CmdCnx.Parameters.Add("@MensajeR", SqlDbType.NVarChar, 3000).Value = sMensaje;
-                        CmdCnx.Parameters.Add("@MensajeR", SqlDbType.NVarChar, 3000).Value = Usuario_;
+                        CmdCnx.Parameters.Add("@Usuario", SqlDbType.NVarChar, 3000).Value = Usuario_;
                         CmdCnx.Parameters.Add("@Id_Log", SqlDbType.BigInt).Direction = ParameterDirection.Output;
                         CmdCnx.Parameters.Add("@Rpta", SqlDbType.Bit).Direction = ParameterDirection.Output;
                         CmdCnx.ExecuteNonQuery();
