@@ -103,13 +103,10 @@ namespace SAPbobsCOM
 
         public int Update()
         {
-            company.Connected();
+            Dictionary<string, string> before = Loaded("update");
+            if (before == null) return -3;
             var partners = company.Data.Partners;
             string key = loadedKey;
-            Dictionary<string, string> before;
-            lock (company.Data)
-                if (key == null || !partners.TryGetValue(key, out before))
-                    return company.SetError(-3, "No business partner was read to update");
             var after = Copy(fields);
             after["CardCode"] = key;
             return company.Change(() => partners[key] = after, () => partners[key] = before, key);
@@ -117,14 +114,22 @@ namespace SAPbobsCOM
 
         public int Remove()
         {
-            company.Connected();
+            Dictionary<string, string> before = Loaded("remove");
+            if (before == null) return -3;
             var partners = company.Data.Partners;
             string key = loadedKey;
-            Dictionary<string, string> before;
-            lock (company.Data)
-                if (key == null || !partners.TryGetValue(key, out before))
-                    return company.SetError(-3, "No business partner was read to remove");
             return company.Change(() => partners.Remove(key), () => partners[key] = before, key);
+        }
+
+        /// <summary>The stored partner that GetByKey read, or null (with the error set) when there is none.</summary>
+        private Dictionary<string, string> Loaded(string action)
+        {
+            company.Connected();
+            Dictionary<string, string> stored;
+            lock (company.Data)
+                if (loadedKey != null && company.Data.Partners.TryGetValue(loadedKey, out stored)) return stored;
+            company.SetError(-3, "No business partner was read to " + action);
+            return null;
         }
 
         public int Cancel()
