@@ -52,10 +52,10 @@ class Session
                         default: throw new SqlError(50000, $"Packet type {type} is not supported");
                     }
                 }
-                catch (SqlError e)
+                catch (Exception e) when (e is not IOException)
                 {
                     w = new BinaryWriter(new MemoryStream(), Encoding.Unicode);
-                    Error(w, e.Number, e.Message);
+                    Error(w, (e as SqlError)?.Number ?? 50000, e.Message);
                     Done(w, type == Rpc ? (byte)0xFE : (byte)0xFD, DoneError, 0, 0);
                 }
                 Send(((MemoryStream)w.BaseStream).ToArray());
