@@ -63,10 +63,13 @@ public sealed class Service : IDisposable
     public List<string> Column(string method, string field, params (string Name, string Value)[] form) =>
         Call(method, form).Elements().Select(row => (string)row.Element(Ns + field)).ToList();
 
+    static SqlConnection Connection(string database) =>
+        new SqlConnection($"Data Source=127.0.0.1;Database={database};User ID=tests;Password=tests");
+
     /// <summary>Runs SQL on the SQL Server stand-in, as another program on the same database would.</summary>
     public DataTable Sql(string database, string sql, params (string Name, object Value)[] args)
     {
-        using var connection = new SqlConnection($"Data Source=127.0.0.1;Database={database};User ID=tests;Password=tests");
+        using var connection = Connection(database);
         using var command = new SqlCommand(sql, connection);
         foreach (var (name, value) in args) command.Parameters.AddWithValue(name, value);
         connection.Open();
@@ -78,7 +81,7 @@ public sealed class Service : IDisposable
     /// <summary>Writes a state to a log entry, as the processor of the saved XML does.</summary>
     public void WriteState(int idLog, string state, string message, string key)
     {
-        using var connection = new SqlConnection("Data Source=127.0.0.1;Database=LANTAVO_Test;User ID=tests;Password=tests");
+        using var connection = Connection("LANTAVO_Test");
         using var command = new SqlCommand("pLANTAVO_MbUpdateEstadoLogWebService", connection) { CommandType = CommandType.StoredProcedure };
         command.Parameters.Add("@Id_Log", SqlDbType.BigInt).Value = idLog;
         command.Parameters.Add("@Estado", SqlDbType.NChar, 10).Value = state;

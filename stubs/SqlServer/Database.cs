@@ -92,7 +92,8 @@ class Database
         return Run(File.ReadAllText(file), ps, true, ps.Any(p => p.Output));
     }
 
-    static string Key(string name) => name.Trim().TrimStart('@');
+    /// <summary>A parameter's name as procedures match it: without '@' and surrounding blanks.</summary>
+    public static string Key(string name) => name.Trim().TrimStart('@');
 
     Outcome Run(string sql, List<Param> ps, bool missingIsNull, bool outputRow)
     {

@@ -204,7 +204,7 @@ class Session
         w.Write((byte)0x79);
         w.Write(0);
         for (int i = 0; i < ps.Count; i++)
-            if (ps[i].Output) ReturnValue(w, (ushort)i, ps[i], outcome.Outputs.TryGetValue(ps[i].Name.Trim().TrimStart('@'), out var v) ? v : ps[i].Value);
+            if (ps[i].Output) ReturnValue(w, (ushort)i, ps[i], outcome.Outputs.TryGetValue(Database.Key(ps[i].Name), out var v) ? v : ps[i].Value);
         Done(w, 0xFE, 0, 0xE0, 0);
     }
 
