@@ -601,7 +601,7 @@ public class ServicioOferta : System.Web.Services.WebService
                         CmdCnx.Parameters.Add("@Id_Log", SqlDbType.BigInt).Direction = ParameterDirection.Output;
                         CmdCnx.Parameters.Add("@Rpta", SqlDbType.Bit).Direction = ParameterDirection.Output;
                         CmdCnx.ExecuteNonQuery();
-                        iId_Log = Convert.ToInt16(CmdCnx.Parameters["@Id_Log"].Value.ToString());
+                        iId_Log = Convert.ToInt32(CmdCnx.Parameters["@Id_Log"].Value.ToString());
                         bRpta = Convert.ToBoolean(CmdCnx.Parameters["@Rpta"].Value.ToString());
                     }
 
@@ -669,7 +669,7 @@ public class ServicioOferta : System.Web.Services.WebService
                 Cn.Cerrar();
             }
             List<Proceso> lista_Proceso = new List<Proceso>();
-            lista_Proceso.Add(new Proceso((int)Convert.ToInt16(iId_Log), sTransaction_Type, sObject_Type, sObj_Key_Value, sEstado, sErrorMensaje));
+            lista_Proceso.Add(new Proceso((int)Convert.ToInt32(iId_Log), sTransaction_Type, sObject_Type, sObj_Key_Value, sEstado, sErrorMensaje));
             return lista_Proceso.ToArray();
         }
 
@@ -1492,7 +1492,7 @@ public class ServicioOferta : System.Web.Services.WebService
                         CmdCnx.Parameters.Add("@Id_Log", SqlDbType.BigInt).Direction = ParameterDirection.Output;
                         CmdCnx.Parameters.Add("@Rpta", SqlDbType.Bit).Direction = ParameterDirection.Output;
                         CmdCnx.ExecuteNonQuery();
-                        iId_Log = Convert.ToInt16(CmdCnx.Parameters["@Id_Log"].Value.ToString());
+                        iId_Log = Convert.ToInt32(CmdCnx.Parameters["@Id_Log"].Value.ToString());
                         bRpta = Convert.ToBoolean(CmdCnx.Parameters["@Rpta"].Value.ToString());
                     }
                 }
@@ -1557,7 +1557,7 @@ public class ServicioOferta : System.Web.Services.WebService
                 Cn.Cerrar();
             }
             List<Proceso> lista_Proceso = new List<Proceso>();
-            lista_Proceso.Add(new Proceso((int)Convert.ToInt16(iId_LogR), sTransaction_Type, sObject_Type, sObj_Key_Value, sEstado, sErrorMensaje));
+            lista_Proceso.Add(new Proceso((int)Convert.ToInt32(iId_LogR), sTransaction_Type, sObject_Type, sObj_Key_Value, sEstado, sErrorMensaje));
             return lista_Proceso.ToArray();
         }
 
@@ -1688,7 +1688,7 @@ public class ServicioOferta : System.Web.Services.WebService
                         CmdCnx.Parameters.Add("@Id_Log", SqlDbType.BigInt).Direction = ParameterDirection.Output;
                         CmdCnx.Parameters.Add("@Rpta", SqlDbType.Bit).Direction = ParameterDirection.Output;
                         CmdCnx.ExecuteNonQuery();
-                        iId_Log = Convert.ToInt16(CmdCnx.Parameters["@Id_Log"].Value.ToString());
+                        iId_Log = Convert.ToInt32(CmdCnx.Parameters["@Id_Log"].Value.ToString());
                         bRpta = Convert.ToBoolean(CmdCnx.Parameters["@Rpta"].Value.ToString());
                     }
                 }
@@ -1753,7 +1753,7 @@ public class ServicioOferta : System.Web.Services.WebService
                 Cn.Cerrar();
             }
             List<Proceso> lista_Proceso = new List<Proceso>();
-            lista_Proceso.Add(new Proceso((int)Convert.ToInt16(iId_LogR), sTransaction_Type, sObject_Type, sObj_Key_Value, sEstado, sErrorMensaje));
+            lista_Proceso.Add(new Proceso((int)Convert.ToInt32(iId_LogR), sTransaction_Type, sObject_Type, sObj_Key_Value, sEstado, sErrorMensaje));
             return lista_Proceso.ToArray();
         }
         

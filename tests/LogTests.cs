@@ -93,4 +93,14 @@ public class LogTests
         Assert.Equal("DocEntry no Valido", Approve("ResponderAlertaAC", "abc").Message);
         Assert.Equal("DocEntry no Valido", Approve("ResponderAlertaACSCP", "abc").Message);
     }
+
+    [Fact]
+    public void LogIdsBeyondTheSmallIntRangeAreAnswered()
+    {
+        service.Sql("LANTAVO_Test", "insert into LANTAVO_LogWebService (Id_Log, Estado) values (@i, 'C')", ("@i", 40000));
+        Assert.Equal((40001, "P", "Pedido en Proceso"), Cart("", ""));
+        Assert.Equal((40903, "P", "Aprobacion en Proceso"), Approve("ResponderAlertaAC", "40903"));
+        Assert.Equal((40904, "P", "Aprobacion en Proceso"), Approve("ResponderAlertaACSCP", "40904"));
+        Assert.Equal(40003, LogOf("40904"));
+    }
 }
