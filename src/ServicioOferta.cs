@@ -1329,7 +1329,7 @@ public class ServicioOferta : System.Web.Services.WebService
             CmdCnx.CommandType = CommandType.StoredProcedure;
 
 
-            CmdCnx.Parameters.Add("@UserCode ", SqlDbType.VarChar, 20).Value = sUserCode;
+            CmdCnx.Parameters.Add("@UserCode", SqlDbType.VarChar, 20).Value = sUserCode;
             CmdCnx.Parameters.Add("@PrjCode", SqlDbType.VarChar, 8).Value = sProject;
 
             CmdCnx.CommandText = strSql;
