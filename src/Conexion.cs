@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.Configuration;
 using System.Timers;
 using System.Threading;
 using System.Web;
@@ -241,7 +242,7 @@ namespace ElvaRio
            if (con == null)
             {
                 sBaseDatosCnx = sBaseDatos;
-                con = new SqlConnection("data source=dbserver.example;Integrated Security=False;database=" + sBaseDatos + ";uid=<user>;password=<password>");
+                con = new SqlConnection("data source=dbserver.example;Integrated Security=False;database=" + sBaseDatos + ";uid=" + ConfigurationManager.AppSettings["db.user"] + ";password=" + ConfigurationManager.AppSettings["db.password"]);
             }          
         }
 
@@ -258,8 +259,8 @@ namespace ElvaRio
                 {
                     sServidorCnx = "dbserver.example";
                 }
-                sServidorCnx = System.Configuration.ConfigurationManager.AppSettings[sServidorCnx] ?? sServidorCnx;
-                con.ConnectionString = "data source=" + sServidorCnx +";Integrated Security=False;database=" + sBaseDatosCnx +";uid=<user>;password=<password>";
+                sServidorCnx = ConfigurationManager.AppSettings[sServidorCnx] ?? sServidorCnx;
+                con.ConnectionString = "data source=" + sServidorCnx +";Integrated Security=False;database=" + sBaseDatosCnx +";uid=" + ConfigurationManager.AppSettings["db.user"] + ";password=" + ConfigurationManager.AppSettings["db.password"];
                 con.Open();
             }
         }

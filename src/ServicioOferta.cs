@@ -6,6 +6,7 @@ using System.Web.Services.Description;
 using System.Xml;
 using System.Data.SqlClient;
 using System.Data;
+using System.Configuration;
 
 namespace ElvaRio
 {
@@ -425,11 +426,11 @@ public class ServicioOferta : System.Web.Services.WebService
                 oCompañia.DbServerType = SAPbobsCOM.BoDataServerTypes.dst_MSSQL2008;
                 oCompañia.language = SAPbobsCOM.BoSuppLangs.ln_Spanish_La;
                 oCompañia.UseTrusted = false;
-                oCompañia.DbUserName = "<DB_USER>";
-                oCompañia.DbPassword = "<DB_PASSWORD>";
+                oCompañia.DbUserName = ConfigurationManager.AppSettings["erp.dbuser"];
+                oCompañia.DbPassword = ConfigurationManager.AppSettings["erp.dbpassword"];
                 oCompañia.CompanyDB = "LANTAVO_Test";
-                oCompañia.UserName = "<SAP_USER>";
-                oCompañia.Password = "<SAP_PASSWORD>";
+                oCompañia.UserName = ConfigurationManager.AppSettings["erp.user"];
+                oCompañia.Password = ConfigurationManager.AppSettings["erp.password"];
                 RetCode = oCompañia.Connect();
                 if (RetCode != 0)
                 {
@@ -468,11 +469,11 @@ public class ServicioOferta : System.Web.Services.WebService
                 oCompañia.DbServerType = SAPbobsCOM.BoDataServerTypes.dst_MSSQL2008;
                 oCompañia.language = SAPbobsCOM.BoSuppLangs.ln_Spanish_La;
                 oCompañia.UseTrusted = false;
-                oCompañia.DbUserName = "<DB_USER>";
-                oCompañia.DbPassword = "<DB_PASSWORD>";
+                oCompañia.DbUserName = ConfigurationManager.AppSettings["erp.dbuser"];
+                oCompañia.DbPassword = ConfigurationManager.AppSettings["erp.dbpassword"];
                 oCompañia.CompanyDB = "LANTAVO_Test";
-                oCompañia.UserName = "<SAP_USER>";
-                oCompañia.Password = "<SAP_PASSWORD>";
+                oCompañia.UserName = ConfigurationManager.AppSettings["erp.user"];
+                oCompañia.Password = ConfigurationManager.AppSettings["erp.password"];
                 RetCode = oCompañia.Connect();
                 if (RetCode != 0)
                 {
@@ -692,11 +693,11 @@ public class ServicioOferta : System.Web.Services.WebService
                 oCompañia.DbServerType = SAPbobsCOM.BoDataServerTypes.dst_MSSQL2008;
                 oCompañia.language = SAPbobsCOM.BoSuppLangs.ln_Spanish_La;
                 oCompañia.UseTrusted = false;
-                oCompañia.DbUserName = "<DB_USER>";
-                oCompañia.DbPassword = "<DB_PASSWORD>";
+                oCompañia.DbUserName = ConfigurationManager.AppSettings["erp.dbuser"];
+                oCompañia.DbPassword = ConfigurationManager.AppSettings["erp.dbpassword"];
                 oCompañia.CompanyDB = sEmpresa;
-                oCompañia.UserName = "<SAP_USER>";
-                oCompañia.Password = "<SAP_PASSWORD>";
+                oCompañia.UserName = ConfigurationManager.AppSettings["erp.user"];
+                oCompañia.Password = ConfigurationManager.AppSettings["erp.password"];
                 RetCode = oCompañia.Connect();
                 if (RetCode != 0)
                 {
@@ -879,11 +880,11 @@ public class ServicioOferta : System.Web.Services.WebService
                 oCompañia.DbServerType = SAPbobsCOM.BoDataServerTypes.dst_MSSQL2008;
                 oCompañia.language = SAPbobsCOM.BoSuppLangs.ln_Spanish_La;
                 oCompañia.UseTrusted = false;
-                oCompañia.DbUserName = "<DB_USER>";
-                oCompañia.DbPassword = "<DB_PASSWORD>";
+                oCompañia.DbUserName = ConfigurationManager.AppSettings["erp.dbuser"];
+                oCompañia.DbPassword = ConfigurationManager.AppSettings["erp.dbpassword"];
                 oCompañia.CompanyDB = sEmpresa;
-                oCompañia.UserName = "<SAP_USER>";
-                oCompañia.Password = "<SAP_PASSWORD>";
+                oCompañia.UserName = ConfigurationManager.AppSettings["erp.user"];
+                oCompañia.Password = ConfigurationManager.AppSettings["erp.password"];
                 RetCode = oCompañia.Connect();
                 if (RetCode != 0)
                 {
