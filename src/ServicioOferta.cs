@@ -179,6 +179,7 @@ public class ServicioOferta : System.Web.Services.WebService
         catch (Exception ex)
         {
 
+            throw;
         }
         finally
         {
@@ -370,6 +371,7 @@ public class ServicioOferta : System.Web.Services.WebService
             catch (Exception ex)
             {
 
+                throw;
             }
             finally
             {
@@ -435,6 +437,7 @@ public class ServicioOferta : System.Web.Services.WebService
                 if (RetCode != 0)
                 {
                     oCompañia.GetLastError(out RetCode, out sErrorMensaje);
+                    return sErrorMensaje;
                 }
                 oCompañia.StartTransaction();
 
@@ -478,6 +481,7 @@ public class ServicioOferta : System.Web.Services.WebService
                 if (RetCode != 0)
                 {
                     oCompañia.GetLastError(out RetCode, out sErrorMensaje);
+                    return sErrorMensaje;
                 }
 
 
@@ -702,6 +706,7 @@ public class ServicioOferta : System.Web.Services.WebService
                 if (RetCode != 0)
                 {
                     oCompañia.GetLastError(out RetCode, out sErrorMensaje);
+                    return sErrorMensaje;
                 }
 
                 oCompañia.XmlExportType = SAPbobsCOM.BoXmlExportTypes.xet_ExportImportMode;
@@ -889,6 +894,7 @@ public class ServicioOferta : System.Web.Services.WebService
                 if (RetCode != 0)
                 {
                     oCompañia.GetLastError(out RetCode, out sErrorMensaje);
+                    return sErrorMensaje;
                 }
                 oCompañia.XmlExportType = SAPbobsCOM.BoXmlExportTypes.xet_ExportImportMode;
                 oCompañia.XMLAsString = false;
@@ -947,6 +953,7 @@ public class ServicioOferta : System.Web.Services.WebService
                     {
                         oCompañia.EndTransaction(SAPbobsCOM.BoWfTransOpt.wf_RollBack);
                     }
+                    oCompañia.Disconnect();
                 }
                 else
                 {
@@ -1203,6 +1210,7 @@ public class ServicioOferta : System.Web.Services.WebService
             catch (Exception ex)
             {
 
+                throw;
             }
             finally
             {
@@ -1310,6 +1318,7 @@ public class ServicioOferta : System.Web.Services.WebService
              catch (Exception ex)
              {
 
+                 throw;
              }
              finally
              {
@@ -1945,6 +1954,7 @@ public class ServicioOferta : System.Web.Services.WebService
             {
                 string texto = ex.Message;
                 
+                throw;
             }
             finally
             {
@@ -2019,6 +2029,7 @@ public class ServicioOferta : System.Web.Services.WebService
             catch (Exception ex)
             {
 
+                throw;
             }
             finally
             {
@@ -2094,6 +2105,7 @@ public class ServicioOferta : System.Web.Services.WebService
             catch (Exception ex)
             {
 
+                throw;
             }
             finally
             {
