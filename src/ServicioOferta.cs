@@ -490,7 +490,14 @@ public class ServicioOferta : System.Web.Services.WebService
 
                 oCompañia.StartTransaction();
                 bPartner.CardName = xmldoc.SelectNodes("BOM/BO/BusinessPartners").Item(0).SelectSingleNode("CardName").InnerText;
-                bPartner.Update();
+                RetCode = bPartner.Update();
+                if (RetCode != 0)
+                {
+                    oCompañia.GetLastError(out RetCode, out sErrorMensaje);
+                    oCompañia.EndTransaction(SAPbobsCOM.BoWfTransOpt.wf_RollBack);
+                    oCompañia.Disconnect();
+                    return sErrorMensaje;
+                }
 
                 oCompañia.EndTransaction(SAPbobsCOM.BoWfTransOpt.wf_Commit);
                 oCompañia.Disconnect();

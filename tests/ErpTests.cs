@@ -61,6 +61,7 @@ public class ErpTests
     {
         Partner("A", "", "C90000004");
         Assert.Equal("Se grabo con Exito", service.Text("LeerXml", ("__Xmlcan", Partner("U", "", "C90000004", "Nombre Nuevo"))));
+        Assert.Equal("No business partner was read to update", service.Text("LeerXml", ("__Xmlcan", Partner("U", "", "C90000099", "Nombre Nuevo"))));
     }
 
     [Fact]
