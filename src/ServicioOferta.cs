@@ -681,7 +681,7 @@ public class ServicioOferta : System.Web.Services.WebService
                 Cn.Cerrar();
             }
             List<Proceso> lista_Proceso = new List<Proceso>();
-            lista_Proceso.Add(new Proceso((int)Convert.ToInt32(iId_Log), sTransaction_Type, sObject_Type, sObj_Key_Value, sEstado, sErrorMensaje));
+            lista_Proceso.Add(new Proceso(iId_Log, sTransaction_Type, sObject_Type, sObj_Key_Value, sEstado, sErrorMensaje));
             return lista_Proceso.ToArray();
         }
 
@@ -1574,7 +1574,7 @@ public class ServicioOferta : System.Web.Services.WebService
                 Cn.Cerrar();
             }
             List<Proceso> lista_Proceso = new List<Proceso>();
-            lista_Proceso.Add(new Proceso((int)Convert.ToInt32(iId_LogR), sTransaction_Type, sObject_Type, sObj_Key_Value, sEstado, sErrorMensaje));
+            lista_Proceso.Add(new Proceso(iId_LogR, sTransaction_Type, sObject_Type, sObj_Key_Value, sEstado, sErrorMensaje));
             return lista_Proceso.ToArray();
         }
 
@@ -1770,7 +1770,7 @@ public class ServicioOferta : System.Web.Services.WebService
                 Cn.Cerrar();
             }
             List<Proceso> lista_Proceso = new List<Proceso>();
-            lista_Proceso.Add(new Proceso((int)Convert.ToInt32(iId_LogR), sTransaction_Type, sObject_Type, sObj_Key_Value, sEstado, sErrorMensaje));
+            lista_Proceso.Add(new Proceso(iId_LogR, sTransaction_Type, sObject_Type, sObj_Key_Value, sEstado, sErrorMensaje));
             return lista_Proceso.ToArray();
         }
         
