@@ -203,7 +203,7 @@ public class ServicioOferta : System.Web.Services.WebService
         while (dr.Read())
         {
             lis.Add(new Articulo(Convert.ToString(dr["ItemCode"]), Convert.ToString(dr["ItemName"]), Convert.ToString(dr["U_STR_CODANT"]),
-                                 "", 0, 0, 0, 0, "", 0, Convert.ToString(0), "", 0));
+                                 "", 0, 0, 0, 0, "", 0, "0", "", 0));
         };
         Cn.Cerrar();
         return lis.ToArray();
@@ -2189,7 +2189,7 @@ public class ServicioOferta : System.Web.Services.WebService
                 Cn.Cerrar();
             }
             List<Proceso> lista_Proceso = new List<Proceso>();
-            lista_Proceso.Add(new Proceso((int)Convert.ToInt16(0), "U", "", "", "", sErrorMensaje));
+            lista_Proceso.Add(new Proceso(0, "U", "", "", "", sErrorMensaje));
             return lista_Proceso.ToArray();
         }
         [WebMethod]
@@ -2288,15 +2288,15 @@ public class ServicioOferta : System.Web.Services.WebService
                           Convert.ToString(Dr1["ItemName"]),
                                     Convert.ToString(Dr1["U_STR_CODANT"]),
                                     Convert.ToString(Dr1["FirmCode"]),
-                                    Convert.ToDecimal(0),
-                                    Convert.ToDecimal(0),
-                                    Convert.ToDecimal(0),
+                                    0,
+                                    0,
+                                    0,
                                     Convert.ToDecimal(Dr1["U_PORC_PERCEPCION"]),
-                                    Convert.ToString(""),
-                                    Convert.ToDecimal(0),
-                                    Convert.ToString(0),
+                                    "",
+                                    0,
+                                    "0",
                                     Convert.ToString(Dr1["U_FLAG_PERCEPCION"]),
-                                    Convert.ToDecimal(0)
+                                    0
                     ));
             }
 
@@ -2434,7 +2434,7 @@ public class ServicioOferta : System.Web.Services.WebService
                 Cn.Cerrar();
             }
             List<Proceso> lista_Proceso = new List<Proceso>();
-            lista_Proceso.Add(new Proceso((int)Convert.ToInt16(0), "U", "", "", "", sErrorMensaje));
+            lista_Proceso.Add(new Proceso(0, "U", "", "", "", sErrorMensaje));
             return lista_Proceso.ToArray();
         }
     }

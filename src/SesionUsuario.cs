@@ -85,12 +85,12 @@ namespace ElvaRio
             this.USER_CODE = "";
             this.Usuario = "";
             this.PrjCode = "";
-            this.TCambioSAP = Convert.ToDecimal("0");
+            this.TCambioSAP = 0;
             this.TaxCode = "";
-            this.Rate = Convert.ToDecimal("0");
+            this.Rate = 0;
             this.WhsCodeDf = "";
             this.SlpCode = 0;
-            this.MontoPercepBoleta = Convert.ToDecimal("0");
+            this.MontoPercepBoleta = 0;
             this.Percepcion = "";
             this.CCardCode = "";
             this.CCardName = "";
@@ -111,8 +111,8 @@ namespace ElvaRio
             this.NombreEmpresa = "";
             this.BaseDatos = "";
             this.ColorEmpresa = "";
-            this.TCCompra = Convert.ToDecimal("0");
-            this.TCVenta = Convert.ToDecimal("0");
+            this.TCCompra = 0;
+            this.TCVenta = 0;
         }
         /// <summary>
         /// Twenty-seven positional parameters assigned in the same order as the properties; the

@@ -23,7 +23,7 @@ namespace ElvaRio
         {
             this.WhsName = "";
             // Decimal zero, so a stock row built empty reads as nothing on hand.
-            this.OnHand = Convert.ToDecimal(0);
+            this.OnHand = 0;
             this.WhsCode = "";
             this.PrjCode = "";
         }
