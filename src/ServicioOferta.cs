@@ -176,7 +176,7 @@ public class ServicioOferta : System.Web.Services.WebService
             }
             Dr1.Dispose();
         }
-        catch (Exception ex)
+        catch (Exception)
         {
 
             throw;
@@ -368,7 +368,7 @@ public class ServicioOferta : System.Web.Services.WebService
                 }
                 Dr1.Dispose();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
 
                 throw;
@@ -526,7 +526,6 @@ public class ServicioOferta : System.Web.Services.WebService
             string sTransaction_Type = "";
             string sObj_Key_Value = "";
             string sEstado = "";
-            string sSucursal = "";
             string sBaseDatosCnx = "";
             string sObj = "";
             string sOperacion = "";
@@ -581,7 +580,6 @@ public class ServicioOferta : System.Web.Services.WebService
                     Cn.Abrir();
 
                     string sXML = __Xmlcan;
-                    string sIdENVIO = "";
                     XmlDocument xmldoc = new XmlDocument();
                     xmldoc.XmlResolver = null;
                     xmldoc.LoadXml(sXML);
@@ -1214,7 +1212,7 @@ public class ServicioOferta : System.Web.Services.WebService
                 }
                 Dr1.Dispose();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
 
                 throw;
@@ -1322,7 +1320,7 @@ public class ServicioOferta : System.Web.Services.WebService
 
 
              }
-             catch (Exception ex)
+             catch (Exception)
              {
 
                  throw;
@@ -1401,14 +1399,11 @@ public class ServicioOferta : System.Web.Services.WebService
             string sOperacion = "";
             string sTransaction_Type="";
             bool bRpta = true;
-            string sMensajeBD = "";
 
-            string sUsuario = "";
             string sEstado = "";
             string sSucursal = "";
             string sBaseDatosCnx = "";
             string sMensaje = "";
-            string sObj = "";
             string sDocEntry = "";
             
 
@@ -1591,14 +1586,12 @@ public class ServicioOferta : System.Web.Services.WebService
             string sOperacion = "";
             string sTransaction_Type="";
             bool bRpta = true;
-            string sMensajeBD = "";
 
             string sUsuario = "";
             string sEstado = "";
             string sSucursal = "";
             string sBaseDatosCnx = "";
             string sMensaje = "";
-            string sObj = "";
             string sDocEntry = "";
             
 
@@ -1610,7 +1603,6 @@ public class ServicioOferta : System.Web.Services.WebService
                 XmlDocument xmldoc = new XmlDocument();
                 xmldoc.XmlResolver = null;
                 xmldoc.LoadXml(sXML);
-                string Usuario_ = "";
                 if (xmldoc.SelectNodes("BOM/Evvenix").Item(0).SelectSingleNode("Documento") != null)
                 {
                     sBaseDatosCnx = xmldoc.SelectNodes("BOM/Evvenix/Documento").Item(0).SelectSingleNode("BaseDatos").InnerText;
@@ -1621,7 +1613,7 @@ public class ServicioOferta : System.Web.Services.WebService
                     sOperacion = xmldoc.SelectNodes("BOM/Evvenix/Documento").Item(0).SelectSingleNode("Operacion").InnerText;
                     sSucursal = xmldoc.SelectNodes("BOM/Evvenix/Documento").Item(0).SelectSingleNode("Sucursal").InnerText;
                     sMensaje = xmldoc.SelectNodes("BOM/Evvenix/Documento").Item(0).SelectSingleNode("Mensaje").InnerText;
-                    Usuario_ = xmldoc.SelectNodes("BOM/Evvenix/Documento").Item(0).SelectSingleNode("Usuario").InnerText;
+                    sUsuario = xmldoc.SelectNodes("BOM/Evvenix/Documento").Item(0).SelectSingleNode("Usuario").InnerText;
                 }
 
                 if (!sDocEntry.Equals(""))
@@ -1701,7 +1693,7 @@ public class ServicioOferta : System.Web.Services.WebService
                          CmdCnx.Parameters.Add("@Operacion", SqlDbType.VarChar, 2).Value = sOperacion;
                         CmdCnx.Parameters.Add("@Obj_Key_Value", SqlDbType.NVarChar, 50).Value = sDocEntry;
                         CmdCnx.Parameters.Add("@MensajeR", SqlDbType.NVarChar, 3000).Value = sMensaje;
-                        CmdCnx.Parameters.Add("@Usuario", SqlDbType.NVarChar, 3000).Value = Usuario_;
+                        CmdCnx.Parameters.Add("@Usuario", SqlDbType.NVarChar, 3000).Value = sUsuario;
                         CmdCnx.Parameters.Add("@Id_Log", SqlDbType.BigInt).Direction = ParameterDirection.Output;
                         CmdCnx.Parameters.Add("@Rpta", SqlDbType.Bit).Direction = ParameterDirection.Output;
                         CmdCnx.ExecuteNonQuery();
@@ -1957,9 +1949,8 @@ public class ServicioOferta : System.Web.Services.WebService
 
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string texto = ex.Message;
                 
                 throw;
             }
@@ -2033,7 +2024,7 @@ public class ServicioOferta : System.Web.Services.WebService
                  }
                  Dr1.Dispose();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
 
                 throw;
@@ -2109,7 +2100,7 @@ public class ServicioOferta : System.Web.Services.WebService
                  }
                  Dr1.Dispose();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
 
                 throw;
