@@ -19,11 +19,7 @@ namespace ElvaRio
         private decimal _Rate;
         private string _WhsCodeDf;
         private short _SlpCode;
-        /// <summary>
-        /// Double underscore differs from the other backing fields; MontoPercepBoleta reads and
-        /// writes this one, so renaming must keep both in step.
-        /// </summary>
-        private decimal __MontoPercepBoleta;
+        private decimal _MontoPercepBoleta;
         private string _Percepcion;
         private string _CCardCode;
         private string _CCardName;
@@ -55,7 +51,7 @@ namespace ElvaRio
         /// widening or narrowing.
         /// </summary>
         public short SlpCode { get { return _SlpCode; } set { _SlpCode = value; } }
-        public decimal MontoPercepBoleta { get { return __MontoPercepBoleta; } set { __MontoPercepBoleta = value; } }
+        public decimal MontoPercepBoleta { get { return _MontoPercepBoleta; } set { _MontoPercepBoleta = value; } }
         public string Percepcion { get { return _Percepcion; } set { _Percepcion = value; } }
         public string CCardCode { get { return _CCardCode; } set { _CCardCode = value; } }
         public string CCardName { get { return _CCardName; } set { _CCardName = value; } }
