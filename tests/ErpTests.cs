@@ -2,7 +2,7 @@ using Xunit;
 
 namespace ElvaRio.Tests;
 
-/// <summary>The jobs that go to the ERP through its DI API (the stand-in in stubs/SAPbobsCOM).</summary>
+/// <summary>The web methods that go to the ERP through its DI API (the stand-in in stubs/SAPbobsCOM).</summary>
 [Collection("service")]
 public class ErpTests
 {

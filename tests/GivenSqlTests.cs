@@ -3,7 +3,7 @@ using Xunit;
 
 namespace ElvaRio.Tests;
 
-/// <summary>The jobs that run the service's own SQL text on the SQL Server stand-in.</summary>
+/// <summary>The web methods that run the service's own SQL text on the SQL Server stand-in.</summary>
 [Collection("service")]
 public class GivenSqlTests
 {

@@ -2,7 +2,7 @@ using Xunit;
 
 namespace ElvaRio.Tests;
 
-/// <summary>The jobs that queue work through the web-service log and wait on its state.</summary>
+/// <summary>The web methods that queue work through the web-service log and wait on its state.</summary>
 [Collection("service")]
 public class LogTests
 {

@@ -2,7 +2,7 @@ using Xunit;
 
 namespace ElvaRio.Tests;
 
-/// <summary>The jobs that read or write through stored procedures on the SQL Server stand-in.</summary>
+/// <summary>The web methods that read or write through stored procedures on the SQL Server stand-in.</summary>
 [Collection("service")]
 public class ProcedureTests
 {
